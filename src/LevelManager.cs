@@ -130,6 +130,7 @@ public class LevelManager : MonoBehaviour
  // ActivateLevel must run before the timer starts, because GameTimer reads LevelTime and
  // Objectives, which are copied from the level data there.
  ActivateLevel();
+ SpawnPlayer();
 
  if(isTimerEnabled)
  InvokeRepeating("GameTimer",0,1);
@@ -255,6 +256,7 @@ public class LevelManager : MonoBehaviour
               else
               {
                 // win
+                 UpdateLevel();
                  StartCoroutine(WaitWon());
 
               }
