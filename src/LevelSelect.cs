@@ -258,7 +258,6 @@ int temp=0;
 
 	public void BackBtnCharater()
 	{
-		OnLevel();
 	LevelObj.SetActive(true);
 	  CharacterSelection.SetActive(false);
 	  
