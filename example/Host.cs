@@ -68,14 +68,16 @@ public static class Host
 		Console.WriteLine("No script here has " + method);
 	}
 
-	/// <summary>The scene's name and its active objects: locked buttons marked, texts shown.</summary>
+	/// <summary>The scene's name and its active objects: locked buttons marked, texts and places shown.</summary>
 	public static string Screen()
 	{
 		return Engine.sceneName + ": " + string.Join(", ", Engine.Live().Select(g =>
 		{
 			var button = g.GetComponent<Button>();
 			var text = g.GetComponent<Text>();
-			return g.name + (button != null && !button.interactable ? " (locked)" : "") + (text != null ? " \"" + text.text + "\"" : "");
+			var at = g.transform.position;
+			return g.name + (button != null && !button.interactable ? " (locked)" : "") + (text != null ? " \"" + text.text + "\"" : "")
+				+ (at != default ? string.Format(CultureInfo.InvariantCulture, " at ({0}, {1}, {2})", at.x, at.y, at.z) : "");
 		}));
 	}
 
@@ -98,6 +100,7 @@ public static class Host
 		menu.RateUs = Obj("RateUs", null, false);
 		menu.ExitDialog = Obj("ExitDialog", null, false);
 		menu.LoadingObj = Obj("Loading", null, false);
+		menu.RemoveAdsItem = new VirtualItem { Name = "Remove Ads", ItemKey = "remove_ads" };
 	}
 
 	static void Select()

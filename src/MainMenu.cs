@@ -10,6 +10,7 @@ public class MainMenu : MonoBehaviour
 	public GameObject ExitDialog;
 
 	public GameObject LoadingObj;
+	public VirtualItem RemoveAdsItem;
 	GameObject ads;
 
 	void Start ()
@@ -73,12 +74,14 @@ public void RateLater()
 
    public void RemoveAdsUp()
     {
-      
+      if(Store.Buy(RemoveAdsItem.ItemKey))
+        Destroy(ads);
     }
 
     public void RestorePurchases()
     {
-      
+      if(Store.Restore(RemoveAdsItem.ItemKey))
+        Destroy(ads);
     }
 
 
