@@ -347,10 +347,12 @@ namespace UnityEngine
 				get { return wait is WaitForSeconds w ? time - since >= w.seconds : !(wait is AsyncOperation op) || op.isDone; }
 			}
 
+			// As in Unity, a step that throws is logged and ends its coroutine alone.
 			public void Next()
 			{
-				if (steps.MoveNext()) { wait = steps.Current; since = time; }
-				else routines.Remove(this);
+				try { if (steps.MoveNext()) { wait = steps.Current; since = time; return; } }
+				catch (Exception e) { Debug.Log(e.GetType().Name + ": " + e.Message); }
+				routines.Remove(this);
 			}
 		}
 	}
