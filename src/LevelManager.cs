@@ -243,7 +243,7 @@ public class LevelManager : MonoBehaviour
          SFX_Elements.CoundDownSFX.SetActive(false);
 
 
-           if(GameManager.Instance.GameStatus=="Loose")
+           if(GameManager.Instance.GameStatus=="Loose" && Objectives > 0)
               {
           
                     Controller.SendMessage("HideDir");

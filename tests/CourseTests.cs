@@ -69,6 +69,9 @@ public class CourseTests : Play
 		Assert.Contains("PlayOneShot LevelFailed", log.ToString());
 		Assert.True(Shown("LevelFailed"));
 		Assert.Equal(2, Preferences.Instance.Level);
+		Do("RetryLevel", "GameOverNow", "LevelDoneNow", "wait 6.5");
+		Assert.True(Shown("LevelComplete"));
+		Assert.False(Shown("LevelFailed"));
 	}
 
 	[Fact]
