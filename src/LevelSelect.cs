@@ -35,7 +35,7 @@ public GameObject LevelObj;
 public GameObject SelCam;
 public GameObject Cam2;
 
-int temp=0;
+int characterIndex=0;
 
 	void Start ()
 	{
@@ -269,7 +269,7 @@ int temp=0;
 
 		prev.SetActive(false);
 		next.SetActive(true);
-		temp=0;
+		characterIndex=0;
 		GameManager.Instance.CharacterNo=0;
 	}
 	public void CharacterSel()
@@ -292,29 +292,29 @@ int temp=0;
 
 	public void NextBtn()
 	{
-		Debug.Log("temp n : "+temp);
-		characters[temp].SetActive(false);
-		// temp and CharacterNo move together, so CharacterNo always equals the index of the shown
-		// character. The next button is hidden at the last index to stop temp from running past
-		// the end.
-		characters[temp+=1].SetActive(true);
+		Debug.Log("temp n : "+characterIndex);
+		characters[characterIndex].SetActive(false);
+		// characterIndex and CharacterNo move together, so CharacterNo always equals the index of the
+		// shown character. The next button is hidden at the last index to stop characterIndex from
+		// running past the end.
+		characters[characterIndex+=1].SetActive(true);
 		prev.SetActive(true);
 
 	   GameManager.Instance.CharacterNo++;
-		if(temp == characters.Length-1)
+		if(characterIndex == characters.Length-1)
 		next.SetActive(false);
 	}
 
 	public void PreBtn()
 	{
-		Debug.Log("temp ;p : "+temp);
-		characters[temp].SetActive(false);
-		// The prev button is hidden at index 0, which keeps temp from going negative.
-		characters[temp-=1].SetActive(true);
+		Debug.Log("temp ;p : "+characterIndex);
+		characters[characterIndex].SetActive(false);
+		// The prev button is hidden at index 0, which keeps characterIndex from going negative.
+		characters[characterIndex-=1].SetActive(true);
 		next.SetActive(true);
 
 	   GameManager.Instance.CharacterNo--;
-		if(temp == 0)
+		if(characterIndex == 0)
 		prev.SetActive(false);
 	}
 
