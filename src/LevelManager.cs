@@ -269,7 +269,7 @@ public class LevelManager : MonoBehaviour
            GentralPlayer.SetActive(true);
            // Requires an object tagged "Stick" in the scene; without one this line throws and the
            // celebration never finishes.
-           GameObject.FindGameObjectWithTag("Stick").gameObject.SetActive(false);
+           GameObject.FindGameObjectWithTag("Stick").SetActive(false);
            
            // Stage 5 uses a different celebration spot from the other stages.
            if(PlayerPrefs.GetInt("env")==5)

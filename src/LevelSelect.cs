@@ -277,7 +277,7 @@ int characterIndex=0;
 
 	 // Cam2 is looked up again by tag each time. The tag search only finds active objects, so this
 	 // runs while Cam2 is still enabled, then disables it.
-	 Cam2 = GameObject.FindGameObjectWithTag("CamRotate") as GameObject;
+	 Cam2 = GameObject.FindGameObjectWithTag("CamRotate");
 	 Cam2.SetActive(false);
 		SelCam.SetActive(true);
 		LevelObj.SetActive(false);
